@@ -335,8 +335,8 @@ namespace TerminalControls
                         m_SolidBrush = new SolidBrush(m_BackgroundColorActive);
 
                         // Set during painting, this flag decides the direction of the next
-                        // SwitchPage call in two-button mode.
-                        m_FocusedOnNext = m_CurrentPage + 1 == m_PageCount;
+                        // SwitchPage call in two-button mode: next while a next page exists.
+                        m_FocusedOnNext = m_CurrentPage < m_PageCount;
 
                         if (m_FocusedOnNext)
                         {
