@@ -65,11 +65,11 @@ namespace TerminalControls {
         }
 
         /// <summary>
-        /// Layout fills Text from Name when it is null and sizes the control from the block counts;
-        /// setting Text here repaints.
+        /// Layout fills Text from Name when it is unset (Windows Forms keeps a null Text as empty)
+        /// and sizes the control from the block counts; setting Text here repaints.
         /// </summary>
         protected override void OnLayout(LayoutEventArgs e) {
-            Text = Text ?? Name;
+            Text = string.IsNullOrEmpty(Text) ? Name : Text;
             Font = DEFAULT_FONT;
             Width = BLOCK_WIDTH * m_BlockWidth;
             Height = BLOCK_HEIGHT * m_BlockHeight;
