@@ -16,6 +16,12 @@ namespace TerminalControls.Tests {
             return bitmap;
         }
 
+        public static void Equal(Bitmap expected, Bitmap actual) {
+            for (int x = 0; x < expected.Width; x++)
+                for (int y = 0; y < expected.Height; y++)
+                    Assert.Equal(expected.GetPixel(x, y), actual.GetPixel(x, y));
+        }
+
         /// <summary>
         /// True when any pixel of the area has exactly the colour.
         /// </summary>

@@ -12,6 +12,29 @@ namespace TerminalControls.Tests {
         }
 
         [Fact]
+        public void SingleButtonPagingWrapsToTheFirstPageAndResets() {
+            // 10 entries take 21 rows, 2 pages: page 1 holds entries 0 to 8, page 2 entry 9 alone.
+            TCPageView view = Focused(TCPageView.PageButtonType.SingleButton, 10);
+            // The key row of entry 2, on the first page only.
+            var thirdKey = new Rectangle(0, 28 * 5, 45, 28);
+
+            Bitmap first = Draw.Paint(view);
+            Assert.True(Draw.Holds(first, thirdKey, view.TextColor));
+            // The go-to-page label is highlighted while focused.
+            Assert.True(Draw.Holds(first, new Rectangle(0, view.Height - 28, 100, 28), view.BackgroundColorActive));
+
+            view.SwitchPage();
+            Assert.False(Draw.Holds(Draw.Paint(view), thirdKey, view.TextColor));
+            view.SwitchPage();
+            Assert.True(Draw.Holds(Draw.Paint(view), thirdKey, view.TextColor));
+
+            view.SwitchPage();
+            Draw.Paint(view);
+            view.ResetPage();
+            Assert.True(Draw.Holds(Draw.Paint(view), thirdKey, view.TextColor));
+        }
+
+        [Fact]
         public void NextPrevPagingStaysWithinThePages() {
             // 40 entries at 19 rows a page make 3 pages.
             TCPageView view = Focused(TCPageView.PageButtonType.NextPrevButton, 40);
