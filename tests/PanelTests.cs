@@ -21,10 +21,10 @@ namespace TerminalControls.Tests {
 
         [Fact]
         public void ShortcutKeyBarIsDrawnWhenKeysAreSet() {
-            var panel = new TCPanel { Text = "Menu", SplitIndex = 8 };
+            var panel = new TCPanel { Text = "Menu" };
             panel.PerformLayout();
             Assert.Equal(new Size(390, 280), panel.Size);
-            // Inside the row above the bottom edge, right of the divider.
+            // Inside the row above the bottom edge.
             var bar = new Rectangle(200, 28 * 8 + 20, 100, 8);
 
             Assert.False(Draw.Holds(Draw.Paint(panel), bar, panel.BackgroundColorActive));
