@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Xml;
-using TerminalControls;
 
 namespace TerminalControls.Example {
     /// <summary>
