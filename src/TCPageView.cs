@@ -335,8 +335,9 @@ namespace TerminalControls
                         m_SolidBrush = new SolidBrush(m_BackgroundColorActive);
 
                         // Set during painting, this flag decides the direction of the next
-                        // SwitchPage call in two-button mode: next while a next page exists.
-                        m_FocusedOnNext = m_CurrentPage < m_PageCount;
+                        // SwitchPage call in two-button mode: next on page 1, previous on the last
+                        // page, and on a page between them the direction of the last switch stays.
+                        m_FocusedOnNext = m_CurrentPage == 1 || (m_CurrentPage < m_PageCount && m_FocusedOnNext);
 
                         if (m_FocusedOnNext)
                         {
