@@ -77,9 +77,11 @@ namespace TerminalControls.Tests {
 
         [Fact]
         public void TextAreaWrapsAtTheLastSpaceAndBreaksAtBackslashN() {
-            // Below the ink of the row above, whose backslash reaches y 36.
+            // Below the ink of the row above, whose backslash reaches y 22 in this font.
             var secondRow = new Rectangle(0, 40, 150, 12);
-            var wrapped = new TCTextArea { Text = "aaaa bbbbbbb", BlockWidth = 10 };
+            // A system font narrow enough that a whole row shows within the width.
+            var narrow = new Font("DejaVu Sans Mono", 18f);
+            var wrapped = new TCTextArea { Text = "aaaa bbbbbbb", BlockWidth = 10, DEFAULT_FONT = narrow };
             wrapped.PerformLayout();
             Assert.Equal(new Size(150, 140), wrapped.Size);
             Bitmap drawn = Draw.Paint(wrapped);
@@ -87,11 +89,11 @@ namespace TerminalControls.Tests {
             // The first row holds "aaaa" only, not "aaaa bbbbb" cut at the width.
             Assert.False(Draw.Holds(drawn, new Rectangle(110, 0, 40, 28), Color.White));
 
-            var broken = new TCTextArea { Text = @"aa\nbb", BlockWidth = 10 };
+            var broken = new TCTextArea { Text = @"aa\nbb", BlockWidth = 10, DEFAULT_FONT = narrow };
             broken.PerformLayout();
             Assert.True(Draw.Holds(Draw.Paint(broken), secondRow, Color.White));
 
-            var single = new TCTextArea { Text = "aa bb", BlockWidth = 10 };
+            var single = new TCTextArea { Text = "aa bb", BlockWidth = 10, DEFAULT_FONT = narrow };
             single.PerformLayout();
             Assert.False(Draw.Holds(Draw.Paint(single), secondRow, Color.White));
         }
