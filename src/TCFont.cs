@@ -54,10 +54,9 @@ namespace TerminalControls {
                     IntPtr ptrData = Marshal.AllocCoTaskMem(arr.Length);
                     Marshal.Copy(arr, 0, ptrData, arr.Length);
 
-                    // AddMemoryFont is given a copy in unmanaged memory, which is freed straight
-                    // after adding.
+                    // AddMemoryFont is given a copy in unmanaged memory, which the collection keeps
+                    // using, so it stays allocated as long as the shared collection.
                     m_FontCollection.AddMemoryFont(ptrData, arr.Length);
-                    Marshal.FreeCoTaskMem(ptrData);
                 }
             }
         }
