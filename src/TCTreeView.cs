@@ -48,7 +48,7 @@ namespace TerminalControls
     /// </summary>
     private void DrawNode(Graphics graphics, XmlNode node, string nodeText, int rowCount)
     {
-      if (nodeSelected != null)
+      if (nodeSelected == "true")
       {
         m_SolidBrush = new SolidBrush(m_BackgroundColorActive);
         m_Rectangle = new Rectangle
@@ -67,7 +67,8 @@ namespace TerminalControls
       if (nodeTextColor != Color.White)
       {
         var nodeTextIndex = nodeText.IndexOf(this.nodeText);
-        graphics.DrawString(nodeText.Substring(0, nodeTextIndex), Font, new SolidBrush(Color.White), m_Rectangle.Location);
+        using (var prefixBrush = new SolidBrush(Color.White))
+          graphics.DrawString(nodeText.Substring(0, nodeTextIndex), Font, prefixBrush, m_Rectangle.Location);
         graphics.DrawString(Block.Space(nodeTextIndex) + nodeText.Substring(nodeTextIndex), Font, m_SolidBrush, m_Rectangle.Location);
       }
       else
@@ -130,10 +131,10 @@ namespace TerminalControls
         m_DrawText = DrawNodeText(node);
         DrawNode(graphics, node, m_DrawText, rowCount++);
 
-        // Collapsed nodes and leaves move on to a sibling. Only collapsed="false" descends into
-        // the first child.
+        // Collapsed nodes, leaves and expanded nodes with no children move on to a sibling. Any
+        // other node is drawn as expanded and descends into the first child.
         nodeCollapsed = (nodeAttribute = node.Attributes["collapsed"]) != null ? nodeAttribute.Value : null;
-        if (nodeCollapsed == null || nodeCollapsed == "true")
+        if (nodeCollapsed == null || nodeCollapsed == "true" || node.FirstChild == null)
         {
           // When a top-level node is reached without expanding, the walk ends there.
           if (node.ParentNode.NodeType == XmlNodeType.Document)
@@ -159,7 +160,7 @@ namespace TerminalControls
             node = null;
           }
         }
-        else if (nodeCollapsed == "false")
+        else
         {
           node = node.FirstChild;
         }

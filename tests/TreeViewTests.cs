@@ -1,3 +1,4 @@
+using System.Threading;
 using System.Xml;
 using Xunit;
 
@@ -25,6 +26,27 @@ namespace TerminalControls.Tests {
             tree.SetTreeContents(contents);
             tree.PerformLayout();
             Draw.Paint(tree);
+            Assert.Equal(4, tree.SelectedRowIndex);
+        }
+
+        [Fact]
+        public void EveryNodeDrawnAsExpandedIsWalkedIntoOrPassed() {
+            var contents = new XmlDocument();
+            contents.LoadXml(
+                "<node text='Root' collapsed='false'>" +
+                "<node text='A' collapsed='True'><node text='A1'/></node>" +
+                "<node text='B' collapsed='false'/>" +
+                "<node text='C' selected='true'/>" +
+                "</node>");
+            var tree = new TCTreeView();
+            Assert.Equal(" ├─[-] A", tree.DrawNodeText(contents.DocumentElement.FirstChild));
+
+            // Rows: Root, A and its child A1, B with no children, C.
+            tree.SetTreeContents(contents);
+            tree.PerformLayout();
+            var paint = new Thread(() => Draw.Paint(tree)) { IsBackground = true };
+            paint.Start();
+            Assert.True(paint.Join(10000), "the walk ends");
             Assert.Equal(4, tree.SelectedRowIndex);
         }
     }
