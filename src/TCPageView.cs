@@ -198,8 +198,9 @@ namespace TerminalControls
             // Display the current contents in a dictionary format with alternating left/right colors in a block format
             int contentCount = 0;
             // The per-page row budget is measured in contentCount units, which grow by 2 per entry
-            // in single-button mode and by 1 in two-button mode.
-            int itemsPerPage = m_PageButtonType == PageButtonType.SingleButton ? 18 : 19;
+            // in single-button mode and by 1 in two-button mode. It is the rows between the top and
+            // bottom borders, less the title row in single-button mode.
+            int itemsPerPage = m_BlockHeight - (m_PageButtonType == PageButtonType.SingleButton ? 3 : 2);
 
             foreach (KeyValuePair<string, string> kvPair in m_Contents)
             {

@@ -35,6 +35,18 @@ namespace TerminalControls.Tests {
         }
 
         [Fact]
+        public void SingleButtonPagesHoldWhatTheBlockHeightFits() {
+            // 11 rows leave 8 for 4 entries a page: 10 entries make 3 pages.
+            TCPageView view = Focused(TCPageView.PageButtonType.SingleButton, 10);
+            view.BlockHeight = 11;
+            view.PerformLayout();
+            // The key rows of entry 4: row 9 on page 1 if it were drawn there, row 1 on page 2.
+            Assert.False(Draw.Holds(Draw.Paint(view), new Rectangle(0, 28 * 9, 45, 28), view.TextColor));
+            view.SwitchPage();
+            Assert.True(Draw.Holds(Draw.Paint(view), new Rectangle(0, 28, 45, 28), view.TextColor));
+        }
+
+        [Fact]
         public void NextPrevPagingWalksForwardToTheLastPageAndBackToTheFirst() {
             // 40 entries at 19 rows a page make 3 pages.
             TCPageView view = Focused(TCPageView.PageButtonType.NextPrevButton, 40);
