@@ -39,13 +39,14 @@ namespace TerminalControls {
             graphics.DrawString(m_DrawText, Font, m_SolidBrush, m_Rectangle.Location);
 
             // Middle
-            m_DrawTextStart = m_BlockWidth / 2 - Text.Length / 2;
+            m_DrawText = Text.Length > m_BlockWidth - 2 ? Text.Substring(0, m_BlockWidth - 2) : Text;
+            m_DrawTextStart = m_BlockWidth / 2 - m_DrawText.Length / 2;
 
             m_DrawText =
                 Block.Vertical(1) +
                 Block.Space(m_DrawTextStart - 1) +
-                Text +
-                Block.Space(m_BlockWidth - Text.Length - m_DrawTextStart - 1) +
+                m_DrawText +
+                Block.Space(m_BlockWidth - m_DrawText.Length - m_DrawTextStart - 1) +
                 Block.Vertical(1);
             m_Rectangle = new Rectangle() { Location = new Point(TEXT_ADJUST_X, BLOCK_HEIGHT + TEXT_ADJUST_Y) };
 

@@ -37,7 +37,7 @@ namespace TerminalControls {
             graphics.DrawString(m_DrawText, Font, m_SolidBrush, m_Rectangle.Location);
 
             // Middle
-            m_DrawText = Text.Length >= m_BlockWidth ? Text.Substring (0, m_BlockWidth - 2) : Text;
+            m_DrawText = Text.Length > m_BlockWidth - 2 ? Text.Substring (0, m_BlockWidth - 2) : Text;
             m_DrawTextStart = m_BlockWidth / 2 - m_DrawText.Length / 2;
 
             m_DrawText =

@@ -19,8 +19,8 @@ namespace TerminalControls
       this.TextColor = Color.White;
       this.TextColorAlternate = Color.Black;
 
-      // The worker only sleeps and reports progress. ReportProgress raises ProgressChanged on the
-      // thread that started it, which lets Refresh run on the UI thread.
+      // Until the control is disposed, the worker only sleeps and reports progress. ReportProgress
+      // raises ProgressChanged on the thread that started it, which lets Refresh run on the UI thread.
       blinker = new BackgroundWorker() { WorkerReportsProgress = true };
       blinker.ProgressChanged += (sender, args) =>
       {
@@ -28,7 +28,7 @@ namespace TerminalControls
       };
       blinker.DoWork += (sender, args) =>
       {
-        while (true)
+        while (!IsDisposed)
         {
           // The counter alternates odd and even every 230 ms, so the cursor is shown for one tick
           // and hidden for the next.

@@ -1,4 +1,6 @@
 using System.Drawing;
+using System.Threading;
+using System.Windows.Forms;
 using Xunit;
 
 namespace TerminalControls.Tests {
@@ -27,6 +29,14 @@ namespace TerminalControls.Tests {
 
             button.IsEnabled = false;
             Assert.True(Draw.Holds(Draw.Paint(button), TopLine, Color.DimGray));
+
+            // Text longer than the 11 inner blocks is cut to them.
+            var narrow = new Font("DejaVu Sans Mono", 18f);
+            var overlong = new TCButton { Text = "A long button text", DEFAULT_FONT = narrow };
+            var cut = new TCButton { Text = "A long butt", DEFAULT_FONT = narrow };
+            overlong.PerformLayout();
+            cut.PerformLayout();
+            Draw.Equal(Draw.Paint(cut), Draw.Paint(overlong));
         }
 
         [Fact]
@@ -48,12 +58,16 @@ namespace TerminalControls.Tests {
             var narrow = new Font("DejaVu Sans Mono", 18f);
             var combo = new TCComboBox { Text = "A long choice text", DEFAULT_FONT = narrow };
             var cut = new TCComboBox { Text = "A long choi", DEFAULT_FONT = narrow };
+            // One character more than the 11 inner blocks is cut too.
+            var twelve = new TCComboBox { Text = "A long choic", DEFAULT_FONT = narrow };
             combo.PerformLayout();
             cut.PerformLayout();
+            twelve.PerformLayout();
             Assert.Equal(new Size(195, 84), combo.Size);
 
             Bitmap drawn = Draw.Paint(combo);
             Draw.Equal(Draw.Paint(cut), drawn);
+            Draw.Equal(Draw.Paint(cut), Draw.Paint(twelve));
 
             // Two strokes at 9 and 13 pixels into the bottom row, a gap between them.
             Assert.Equal(Color.DimGray.ToArgb(), drawn.GetPixel(100, 56 + 9).ToArgb());
@@ -110,6 +124,31 @@ namespace TerminalControls.Tests {
             Bitmap focused = Draw.Paint(textBox);
             Assert.True(Draw.Holds(focused, text, Color.DarkBlue));
             Assert.False(Draw.Holds(focused, new Rectangle(46, 0, 104, 28), Color.DarkBlue));
+        }
+
+        class CountingTextBox : TCTextBox {
+            public int Refreshes;
+            public override void Refresh() { Refreshes++; base.Refresh(); }
+        }
+
+        static void Wait(int milliseconds) {
+            for (int waited = 0; waited < milliseconds; waited += 50) {
+                Thread.Sleep(50);
+                Application.DoEvents();
+            }
+        }
+
+        [Fact]
+        public void TextBoxBlinksUntilItIsDisposed() {
+            var textBox = new CountingTextBox();
+            Wait(1000);
+            Assert.True(textBox.Refreshes > 0);
+
+            textBox.Dispose();
+            Wait(500);
+            int refreshes = textBox.Refreshes;
+            Wait(1000);
+            Assert.Equal(refreshes, textBox.Refreshes);
         }
     }
 }
