@@ -235,7 +235,8 @@ namespace TerminalControls
                         // The highlight spans only the inner cells. It starts one 15 px cell in
                         // and is m_BlockWidth - 2 cells wide, so the border columns keep the
                         // background colour.
-                        graphics.FillRectangle(new SolidBrush(m_BackgroundColorActive), new Rectangle() { Size = new Size(15 * (m_BlockWidth - 2), 28), Location = new Point(15, 28 * m_WrittenCount) });
+                        using (var highlightBrush = new SolidBrush(m_BackgroundColorActive))
+                            graphics.FillRectangle(highlightBrush, new Rectangle() { Size = new Size(15 * (m_BlockWidth - 2), 28), Location = new Point(15, 28 * m_WrittenCount) });
                         SelectedIndex = m_WrittenCount;
                     }
 

@@ -231,6 +231,7 @@ namespace TerminalControls {
                     drawP1 = new Point(BLOCK_WIDTH * loc.Key + BLOCK_WIDTH * loc.Value + drawOffset + 1, locationY + 13);
                     graphics.DrawLine(pen, drawP0, drawP1);
                 }
+                pen.Dispose();
             }
         }
 
