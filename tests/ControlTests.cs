@@ -10,8 +10,6 @@ namespace TerminalControls.Tests {
     public class ControlTests {
         // The line of the top edge, 11 pixels down, away from the corner glyphs.
         static readonly Rectangle TopLine = new Rectangle(90, 9, 10, 5);
-        // A system font narrow enough that a whole row shows within a control's width.
-        static readonly Font Narrow = new Font("DejaVu Sans Mono", 18f);
 
         [Fact]
         public void ButtonTakesItsNameAndColoursByFocusAndEnabled() {
@@ -33,8 +31,8 @@ namespace TerminalControls.Tests {
             Assert.True(Draw.Holds(Draw.Paint(button), TopLine, Color.DimGray));
 
             // Text longer than the 11 inner blocks is cut to them.
-            var overlong = new TCButton { Text = "A long button text", DEFAULT_FONT = Narrow };
-            var cut = new TCButton { Text = "A long butt", DEFAULT_FONT = Narrow };
+            var overlong = new TCButton { Text = "A long button text", DEFAULT_FONT = Draw.Narrow };
+            var cut = new TCButton { Text = "A long butt", DEFAULT_FONT = Draw.Narrow };
             overlong.PerformLayout();
             cut.PerformLayout();
             Draw.Equal(Draw.Paint(cut), Draw.Paint(overlong));
@@ -55,10 +53,10 @@ namespace TerminalControls.Tests {
 
         [Fact]
         public void ComboBoxCutsItsTextToTheWidthAndDrawsADoubleBottomEdge() {
-            var combo = new TCComboBox { Text = "A long choice text", DEFAULT_FONT = Narrow };
-            var cut = new TCComboBox { Text = "A long choi", DEFAULT_FONT = Narrow };
+            var combo = new TCComboBox { Text = "A long choice text", DEFAULT_FONT = Draw.Narrow };
+            var cut = new TCComboBox { Text = "A long choi", DEFAULT_FONT = Draw.Narrow };
             // One character more than the 11 inner blocks is cut too.
-            var twelve = new TCComboBox { Text = "A long choic", DEFAULT_FONT = Narrow };
+            var twelve = new TCComboBox { Text = "A long choic", DEFAULT_FONT = Draw.Narrow };
             combo.PerformLayout();
             cut.PerformLayout();
             twelve.PerformLayout();
@@ -92,7 +90,7 @@ namespace TerminalControls.Tests {
         public void TextAreaWrapsAtTheLastSpaceAndBreaksAtBackslashN() {
             // Below the ink of the row above, whose backslash reaches y 22 in this font.
             var secondRow = new Rectangle(0, 40, 150, 12);
-            var wrapped = new TCTextArea { Text = "aaaa bbbbbbb", BlockWidth = 10, DEFAULT_FONT = Narrow };
+            var wrapped = new TCTextArea { Text = "aaaa bbbbbbb", BlockWidth = 10, DEFAULT_FONT = Draw.Narrow };
             wrapped.PerformLayout();
             Assert.Equal(new Size(150, 140), wrapped.Size);
             Bitmap drawn = Draw.Paint(wrapped);
@@ -100,11 +98,11 @@ namespace TerminalControls.Tests {
             // The first row holds "aaaa" only, not "aaaa bbbbb" cut at the width.
             Assert.False(Draw.Holds(drawn, new Rectangle(110, 0, 40, 28), Color.White));
 
-            var broken = new TCTextArea { Text = @"aa\nbb", BlockWidth = 10, DEFAULT_FONT = Narrow };
+            var broken = new TCTextArea { Text = @"aa\nbb", BlockWidth = 10, DEFAULT_FONT = Draw.Narrow };
             broken.PerformLayout();
             Assert.True(Draw.Holds(Draw.Paint(broken), secondRow, Color.White));
 
-            var single = new TCTextArea { Text = "aa bb", BlockWidth = 10, DEFAULT_FONT = Narrow };
+            var single = new TCTextArea { Text = "aa bb", BlockWidth = 10, DEFAULT_FONT = Draw.Narrow };
             single.PerformLayout();
             Assert.False(Draw.Holds(Draw.Paint(single), secondRow, Color.White));
         }

@@ -10,6 +10,9 @@ namespace TerminalControls.Tests {
     /// Paints a control into a bitmap as a caller does with DrawToBitmap, and reads colours back.
     /// </summary>
     static class Draw {
+        // A system font narrow enough that a whole row shows within a control's width.
+        public static readonly Font Narrow = new Font("DejaVu Sans Mono", 18f);
+
         public static Bitmap Paint(Control control) {
             var bitmap = new Bitmap(control.Width, control.Height);
             control.DrawToBitmap(bitmap, new Rectangle(Point.Empty, control.Size));

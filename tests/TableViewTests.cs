@@ -12,8 +12,7 @@ namespace TerminalControls.Tests {
                 "<rows name='Bravo' score='20' selected='true'/></table>");
             var table = new TCTableView();
             table.SetTableContents(contents);
-            // A system font narrow enough that a whole row shows within the width.
-            table.DEFAULT_FONT = new Font("DejaVu Sans Mono", 18f);
+            table.DEFAULT_FONT = Draw.Narrow;
             table.PerformLayout();
             return table;
         }
