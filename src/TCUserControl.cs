@@ -42,9 +42,20 @@ namespace TerminalControls {
 
         /// <summary>
         /// Shared scratch fields for painting; each paint step overwrites them, so they hold
-        /// nothing between paints.
+        /// nothing between paints. A brush that is replaced is disposed.
         /// </summary>
-        internal SolidBrush m_SolidBrush;
+        internal SolidBrush m_SolidBrush {
+            get {
+                return m_CurrentBrush;
+            }
+
+            set {
+                if (m_CurrentBrush != value)
+                    m_CurrentBrush?.Dispose();
+                m_CurrentBrush = value;
+            }
+        }
+        SolidBrush m_CurrentBrush;
         internal Rectangle m_Rectangle;
         internal String m_DrawText;
         internal int m_DrawTextStart;
